@@ -1,0 +1,8 @@
+public enum MissionQuest
+{
+	Time,
+	Movement,
+	Boss,
+	Loot,
+	Enemies
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MissionSettings : ScriptableObject
+{
+	public int Zombies;
+	public int ZombieHP;
+	public int Coins;
+}

@@ -1,0 +1,5 @@
+public enum PlayerCurrency
+{
+	gold,
+	hard
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RangeWeapon : MonoBehaviour
+{
+	public Sprite GunSprite;
+	public int Damage;
+}
