@@ -162,6 +162,10 @@ public class BattleTests
 	public void HudShowsXPAmmoDifficultyStarterAndHand()
 	{
 		Load("battle 1");
+		Program.Run("wait 0.15");
+		Assert.True(Active("MainUI.StarterObject"));
+		Program.Run("wait 1.5");
+		Assert.False(Active("MainUI.StarterObject"));
 		Assert.Equal("10", Text("MainUI.AmmoAmountLabel"));
 		Program.Run("MainUI SetHeroMaxXPValue 5");
 		Program.Run("MainUI SetHeroXPValue 2.5");
@@ -171,10 +175,6 @@ public class BattleTests
 		Assert.Equal("", Text("MainUI.DiffLabel"));
 		Program.Run("MainUI SetDifficultyName Hard");
 		Assert.Equal("Сложность:\nHard", Text("MainUI.DiffLabel"));
-		Program.Run("wait 0.15");
-		Assert.True(Active("MainUI.StarterObject"));
-		Program.Run("wait 1");
-		Assert.False(Active("MainUI.StarterObject"));
 		Program.Run("MainUI ShowHand");
 		Assert.True(Active("MainUI.HandObject"));
 	}

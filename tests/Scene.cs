@@ -16,6 +16,7 @@ static class Scene
 			UnityEngine.Object.Destroy(go);
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
+		Time.time = 0;
 		before?.Invoke();
 		Console.SetOut(Log = new StringWriter());
 		Program.Run("load " + scene);
