@@ -13,10 +13,10 @@ public class AboutUsWindow : MonoBehaviour {
 		AboutUsPanel.baseClipRegion = new Vector4(0,0,BaseSprite.width-12,BaseSprite.height*0.84f);
 		BaseInfoSprite.width = BaseSprite.width;
 		BaseInfoSprite.height = (int)(BaseSprite.height*2f);
-		StartCoroutine (lala ());
+		StartCoroutine (ApplySizesAtEndOfFrame ());
 
 	}
-	IEnumerator lala(){
+	IEnumerator ApplySizesAtEndOfFrame(){
 		// Reapplies the sizes at end of frame, then resets the scroll position against them.
 		yield return new WaitForEndOfFrame ();
 		AboutUsPanel.baseClipRegion = new Vector4(0,0,BaseSprite.width-12,BaseSprite.height*0.84f);

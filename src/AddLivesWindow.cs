@@ -46,9 +46,9 @@ public class AddLivesWindow : MonoBehaviour
 		WeaponsShop.SetActive(true);
 
 		SetWeaponGridPerfect();
-		StartCoroutine(waiter());
+		StartCoroutine(ReopenWeaponsAtEndOfFrame());
     }
-	IEnumerator waiter() {
+	IEnumerator ReopenWeaponsAtEndOfFrame() {
 		yield return new WaitForEndOfFrame ();
 		
 		WeaponShopSprite.color = opened;

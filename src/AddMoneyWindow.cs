@@ -44,10 +44,10 @@ public class AddMoneyWindow : MonoBehaviour
         WeaponsShop.SetActive(true);
 
         SetWeaponGridPerfect();
-		StartCoroutine (waiter());
+		StartCoroutine (ReopenWeaponsAtEndOfFrame());
     }
 
-	IEnumerator waiter() {
+	IEnumerator ReopenWeaponsAtEndOfFrame() {
 		yield return new WaitForEndOfFrame ();
 		
 		WeaponShopSprite.color = opened;

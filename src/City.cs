@@ -4,7 +4,7 @@ public class City : MonoBehaviour
 {
 	public int[] Missions;
 
-	private MissionSettings[] Mis;
+	private MissionSettings[] missionSettings;
 
 	public bool Opened;
 
@@ -52,16 +52,16 @@ public class City : MonoBehaviour
 
 	public void OnCityClicked()
 	{
-		Mis = new MissionSettings[Missions.Length];
+		missionSettings = new MissionSettings[Missions.Length];
 
 		for (int i =0; i < Missions.Length;i++) {
-			string name_suf = "Missions/" + Missions[i].ToString();
-			Mis[i] = Resources.Load<MissionSettings> (name_suf);
+			string missionPath = "Missions/" + Missions[i].ToString();
+			missionSettings[i] = Resources.Load<MissionSettings> (missionPath);
 		}
 
 		Debug.Log("City@ metod: OnCityClicked() City: " + cityName );
 
-		MapUI.Instance.OpenCityWindow(cityName,Mis);
-		Mis = null;
+		MapUI.Instance.OpenCityWindow(cityName,missionSettings);
+		missionSettings = null;
 	}
 }

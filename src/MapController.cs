@@ -36,8 +36,8 @@ public class MapController : MonoBehaviour
 
 	public void UpdateCityes()
 	{
-		foreach (GameObject i in CityMissions) {
-			i.GetComponent<City> ().UpdateFlag ();
+		foreach (GameObject city in CityMissions) {
+			city.GetComponent<City> ().UpdateFlag ();
 		}
 	}
 
