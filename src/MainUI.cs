@@ -157,8 +157,7 @@ public class MainUI : MonoBehaviour
 				break;
 			case MissionQuest.Enemies:
 				Debug.LogError("change final");
-				string enemies = info.ToString() + " / " + additional.ToString();
-				toSet = enemies;
+				toSet = info.ToString() + " / " + additional.ToString();
 				break;
 		}
 		QuestDataLabel.text = toSet;
@@ -168,15 +167,15 @@ public class MainUI : MonoBehaviour
 	{
 		playerMaxHP = maxHP;
 		PlayerHPLabel.text = maxHP.ToString();
-		HPSpriteMaxWidth = (int)PlayerHPSprite.width;
-		XPSpriteMaxWidth = (int)PlayerXPSprite.width;
+		HPSpriteMaxWidth = PlayerHPSprite.width;
+		XPSpriteMaxWidth = PlayerXPSprite.width;
 	}
 	public void SetHeroHPValue(int newHP,bool fromDamage = false)
 	{
 		if (newHP > 0)
 		{
 			PlayerHPLabel.text = newHP.ToString();
-			PlayerHPSprite.width = (int)((((float)newHP / (float)playerMaxHP)) * HPSpriteMaxWidth);
+			PlayerHPSprite.width = (int)((float)newHP / playerMaxHP * HPSpriteMaxWidth);
 			if (fromDamage)
 			{
 				PlayGotDamageEffect();
@@ -208,7 +207,7 @@ public class MainUI : MonoBehaviour
 			}
 			if (PlayerXPSprite != null)
 			{
-				PlayerXPSprite.width = (int)((((newXP - Mathf.Floor(newXP)))/playerMaxXP) * XPSpriteMaxWidth);
+				PlayerXPSprite.width = (int)((newXP - Mathf.Floor(newXP)) / playerMaxXP * XPSpriteMaxWidth);
 			}
 		}
 		else

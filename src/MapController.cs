@@ -23,9 +23,7 @@ public class MapController : MonoBehaviour
 				}
 			}
 		}
-        vedushiy ved = Vedushiy.GetComponent<vedushiy>();
-
-		ved.SayMission (openedMissions[Random.Range(0, openedMissions.Count)]);
+		Vedushiy.GetComponent<vedushiy>().SayMission (openedMissions[Random.Range(0, openedMissions.Count)]);
         
     }
 
