@@ -21,7 +21,6 @@ public class AddLivesWindow : MonoBehaviour
 	public GameObject ButtonBuyWeapon;
 	public GameObject ButtonEquipWapon;
 	public GameObject WeaponShopPanelPositionGO;
-	int currentWeapon;
 	PlayerCurrency currentWeaponCurrency;
 	int currentWeaponPrice;
 	int currentWeaponNumber;
@@ -99,7 +98,6 @@ public class AddLivesWindow : MonoBehaviour
         currentWeaponNumber = weaponNumber;
         currentWeaponPrice = weaponPrice;
         currentWeaponCurrency = weaponCurency;
-        currentWeapon = weaponNumber;
 
         ButtonBuyWeapon.SetActive(!PlayerDataHandler.IsPlayerHaveThisGun(weaponNumber));
         ButtonEquipWapon.SetActive(PlayerDataHandler.IsPlayerHaveThisGun(weaponNumber));

@@ -20,7 +20,6 @@ public class AddMoneyWindow : MonoBehaviour
     public GameObject ButtonBuyWeapon;
     public GameObject ButtonEquipWapon;
     public GameObject WeaponShopPanelPositionGO;
-    int currentWeapon;
     PlayerCurrency currentWeaponCurrency;
     int currentWeaponPrice;
     int currentWeaponNumber;
@@ -108,7 +107,6 @@ public class AddMoneyWindow : MonoBehaviour
         currentWeaponNumber = weaponNumber;
         currentWeaponPrice = weaponPrice;
         currentWeaponCurrency = weaponCurency;
-        currentWeapon = weaponNumber;
         
         ButtonBuyWeapon.SetActive(!PlayerDataHandler.IsPlayerHaveThisGun(weaponNumber));
         ButtonEquipWapon.SetActive(PlayerDataHandler.IsPlayerHaveThisGun(weaponNumber));
@@ -116,7 +114,7 @@ public class AddMoneyWindow : MonoBehaviour
 
     public void OnClickEquipWeapon()
     {
-        MapUI.Instance.EquipWindow.Show(true,currentWeapon);
+        MapUI.Instance.EquipWindow.Show(true,currentWeaponNumber);
     }
 
     public void OnClickBuyWeapon()
